@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace HLog
+{
+    /// <summary>
+    /// Entries are queued and written on the thread pool. lockObj ensures only one thread uses the
+    /// consumer at a time.
+    /// </summary>
+    abstract class BaseLogger : IDisposable
+    {
+        private readonly ILogConsumer logConsumer;
+        private readonly ConcurrentQueue<ILogEntity> logEntities = new ConcurrentQueue<ILogEntity>();
+
+        protected BaseLogger( ILogConsumer logConsumer)
+        {
+            this.logConsumer = logConsumer;
+        }
+
+        /// <summary>
+        /// Fatal errors skip the queue and are written synchronously.
+        /// </summary>
+        public void FatalError(Exception exception)
+        {
+            var sb = new StringBuilder()
+                .Append(exception.Source).Append(" - ").Append(exception.Message)
+                .Append(Environment.NewLine).AppendLine().AppendLine(exception.StackTrace);
+
+            logConsumer.WriteFatalError(sb.ToString());
+        }
+
+        public void WriteLine(string line)
+        {
+            WriteEntity(new LogStingEntity(line));
+        }
+
+        protected virtual void WriteLog(LogLevel logLevel)
+        {
+            var isNeedFileInfo = false;
+            // Frame 2 skips this method and its direct caller. Passing false omits file and line
+            // info.
+            WriteEntity(new LogEntity(logLevel, DateTime.UtcNow, Thread.CurrentThread,
+                                      new StackFrame(2, isNeedFileInfo)));
+        }
+
+        protected virtual void WriteLog(LogLevel logLevel, object obj)
+        {
+            var isNeedFileInfo = false;
+            WriteEntity(new LogObjEntity(logLevel, DateTime.UtcNow, Thread.CurrentThread,
+                                      new StackFrame(2, isNeedFileInfo), obj));
+        }
+
+        protected virtual void WriteLog(LogLevel logLevel, Exception exception, string format, params object[] args)
+        {
+            var isNeedFileInfo = false;
+            WriteEntity(new LogFormatEntity(logLevel, DateTime.UtcNow, Thread.CurrentThread, new StackFrame(2, isNeedFileInfo), exception, format, args));
+        }
+
+        protected virtual void WriteLog<T>(LogLevel logLevel, Exception exception, IEnumerable<T> collection, Func<T, string> toString, string message)
+        {
+
+            var isNeedFileInfo = false;
+            WriteEntity(new LogCollectionEntity<T>(logLevel, DateTime.UtcNow, Thread.CurrentThread, new StackFrame(2, isNeedFileInfo), exception, collection, toString, message));
+        }
+
+        protected void WriteEntity(ILogEntity logEntity)
+        {
+            if (disposed)
+                throw new ObjectDisposedException(this.GetType().Name);
+            // Callers never wait for I/O. Tasks may enqueue in a different order than the calls
+            // were made.
+            Task.Run(() => {
+               logEntities.Enqueue(logEntity);
+               LoggerDoWork();
+            });
+        }
+
+        private readonly object lockObj = new object();
+
+        private void LoggerDoWork()
+        {
+            // Whichever task gets the lock drains everything queued, so later tasks may find the
+            // queue empty.
+            lock (lockObj)
+            {
+                // If Open fails, IsOpened stays false and the next batch retries. Until then,
+                // lines reaching FileLog are dropped.
+                if (!logConsumer.IsOpened)
+                {
+                    logConsumer.Open();
+                    var str = new string('=', 50);
+                    logConsumer.WriteLine(str + "  START LOGGING  " + str);
+                }
+
+                while (logEntities.TryDequeue(out var logEntity))
+                {
+                    logConsumer.WriteLine(logEntity.GetDescription());
+                }
+
+                logConsumer.Flush();
+            }
+        }
+
+        #region IDisposable Support
+        private bool disposed = false;
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposed)
+                return;
+
+            // Remaining entries are drained under the same lock, so no background task writes at
+            // the same moment. The finalizer path skips this.
+            if (disposing)
+            {
+                lock (lockObj)
+                {
+                    while (logEntities.TryDequeue(out var logEntity))
+                    {
+                        logConsumer.WriteLine(logEntity.GetDescription());
+                    }
+
+                    logConsumer.Flush();
+                }
+
+                (logConsumer as IDisposable)?.Dispose();
+            }
+
+            disposed = true;
+        }
+
+        ~BaseLogger()
+        {
+            Dispose(false);
+        }
+        #endregion
+    }
+}
