@@ -1,0 +1,6 @@
+namespace DormeLor.Modules
+{
+    public class DormeLorServer
+    {
+    }
+}

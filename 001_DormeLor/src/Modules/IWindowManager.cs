@@ -1,0 +1,7 @@
+namespace DormeLor.Modules
+{
+    public interface IWindowManager
+    {
+        void ShowError(string message);
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace DormeLor.ViewModel
+{
+    public interface IUpdateWindowViewModel : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DormeLor.Wizard
+{
+    public class WizardViewModel
+    {
+    }
+}
