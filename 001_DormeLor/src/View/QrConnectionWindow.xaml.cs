@@ -15,32 +15,40 @@ namespace DormeLor.View
         }
 
         /// <summary>
-        /// Each text input is parsed on its own. Text that fails to parse leaves res at 0, and
-        /// anything outside 1 to 65535 is rejected.
+        /// The text the box would hold after the input is parsed. Text that fails to parse leaves
+        /// res at 0, and anything outside 1 to 65535 is rejected.
         /// </summary>
         private void NumberValidationTextBox(object sender, TextCompositionEventArgs e)
         {
-            int.TryParse(e.Text, out int res);
+            int.TryParse(TextAfterInput((System.Windows.Controls.TextBox)sender, e.Text), out int res);
             e.Handled = res <= 0 || res > 65535;
         }
 
         /// <summary>
-        /// Pastes get the same 1 to 65535 check. Clipboard content that is not text is not checked
-        /// here.
+        /// Pastes get the same 1 to 65535 check on the text the box would hold after them.
+        /// Clipboard content that is not text is not checked here.
         /// </summary>
         private void TextBox_PreviewExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            if (sender is System.Windows.Controls.TextBox &&
+            if (sender is System.Windows.Controls.TextBox textBox &&
                 e.Command == ApplicationCommands.Paste)
             {
                 if (Clipboard.ContainsText(TextDataFormat.Text))
                 {
-                    string text = Clipboard.GetText(TextDataFormat.Text);
+                    string text = TextAfterInput(textBox, Clipboard.GetText(TextDataFormat.Text));
 
                     int.TryParse(text, out int res);
                     e.Handled = res <= 0 || res > 65535;
                 }
             }
+        }
+
+        /// <summary>
+        /// The box's text with its selection replaced by the input.
+        /// </summary>
+        private static string TextAfterInput(System.Windows.Controls.TextBox textBox, string input)
+        {
+            return textBox.Text.Remove(textBox.SelectionStart, textBox.SelectionLength).Insert(textBox.SelectionStart, input);
         }
 
         private void TextBox_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
