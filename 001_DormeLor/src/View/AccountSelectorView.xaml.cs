@@ -13,6 +13,8 @@ namespace DormeLor.View
     /// </summary>
     public partial class AccountSelectorView : MetroWindow
     {
+        private bool isClosing;
+
         /// <summary>
         /// The view model is assigned before InitializeComponent so bindings see it during
         /// initialization.
@@ -26,6 +28,7 @@ namespace DormeLor.View
             KeyUp += AccountSelectorView_KeyUp;
             Loaded += ValvavanWindow_Loaded;
             SourceInitialized += OnSourceInitialized;
+            Closing += (sender, e) => isClosing = true;
         }
 
         private void AccountSelectorView_KeyUp(object sender, KeyEventArgs e)
@@ -38,12 +41,13 @@ namespace DormeLor.View
         }
 
         /// <summary>
-        /// Losing focus dismisses the selector, but only while it is still visible.
+        /// Losing focus dismisses the selector, but only while it is still visible and not already
+        /// closing: closing deactivates the window too.
         /// </summary>
         protected override void OnDeactivated(EventArgs e)
         {
             base.OnDeactivated(e);
-            if (IsVisible)
+            if (IsVisible && !isClosing)
                 Close();
         }
 
