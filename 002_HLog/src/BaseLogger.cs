@@ -73,10 +73,10 @@ namespace HLog
         {
             if (disposed)
                 throw new ObjectDisposedException(this.GetType().Name);
-            // Callers never wait for I/O. Tasks may enqueue in a different order than the calls
-            // were made.
+            // Callers never wait for I/O. The entry is queued at once, in call order, so Dispose
+            // writes it even if its task has not run yet.
+            logEntities.Enqueue(logEntity);
             Task.Run(() => {
-               logEntities.Enqueue(logEntity);
                LoggerDoWork();
             });
         }
@@ -89,6 +89,10 @@ namespace HLog
             // queue empty.
             lock (lockObj)
             {
+                // A task that runs after Dispose finds its entry already written.
+                if (disposed)
+                    return;
+
                 // If Open fails, IsOpened stays false and the next batch retries. Until then,
                 // lines reaching FileLog are dropped.
                 if (!logConsumer.IsOpened)
@@ -121,18 +125,16 @@ namespace HLog
             if (disposed)
                 return;
 
-            // Remaining entries are drained under the same lock, so no background task writes at
-            // the same moment. The finalizer path skips this.
+            // Remaining entries are drained under the same lock, opening the consumer if no task
+            // has yet, so no background task writes at the same moment or after. The finalizer
+            // path skips this.
             if (disposing)
             {
                 lock (lockObj)
                 {
-                    while (logEntities.TryDequeue(out var logEntity))
-                    {
-                        logConsumer.WriteLine(logEntity.GetDescription());
-                    }
-
-                    logConsumer.Flush();
+                    if (!logEntities.IsEmpty)
+                        LoggerDoWork();
+                    disposed = true;
                 }
 
                 (logConsumer as IDisposable)?.Dispose();

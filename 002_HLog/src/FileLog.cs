@@ -29,7 +29,7 @@ namespace HLog
         {
             try
             {
-                appVersion = Assembly.GetEntryAssembly().GetName().Version.ToString();
+                appVersion = Assembly.GetEntryAssembly()?.GetName().Version.ToString();
                 this.logDirectory = logDirectory;
                 if (!Directory.Exists(this.logDirectory))
                 {
@@ -102,9 +102,10 @@ namespace HLog
         {
             ThreadPool.QueueUserWorkItem(obj => {
 
-                // Files past the first maxCountLogFilse in descending name order are deleted.
-                // Errors on single files are ignored.
-                foreach (var file in files.OrderByDescending(s => s).Skip(maxCountLogFilse))
+                // Files past the first maxCountLogFilse, newest written first, are deleted. Names
+                // start with the day of the month, so they don't sort by date. Errors on single
+                // files are ignored.
+                foreach (var file in files.OrderByDescending(File.GetLastWriteTimeUtc).Skip(maxCountLogFilse))
                 {
                     try
                     {
@@ -132,7 +133,8 @@ namespace HLog
             if (disposed)
                 return;
 
-            if(writer != null)
+            // The finalizer leaves the writer alone: its stream may already be finalized.
+            if(disposing && writer != null)
             {
                 writer.Flush();
                 writer.Dispose();

@@ -81,11 +81,15 @@ namespace HLog
             if (disposed)
                 return;
             //  отчиска собственных ресурсов
-            (fileLogger as IDisposable)?.Dispose();
-            // Clearing the statics lets a later GetFileLogger call build a fresh file logger.
-            fileLogger = null;
-            consoleLogger = null;
-            instance = null;
+            // The finalizer leaves the shared statics alone, as other managers may still use them.
+            if (disposing)
+            {
+                (fileLogger as IDisposable)?.Dispose();
+                // Clearing the statics lets a later GetFileLogger call build a fresh file logger.
+                fileLogger = null;
+                consoleLogger = null;
+                instance = null;
+            }
             disposed = true;
         }
 

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -102,9 +103,13 @@ namespace DormeLor.Tests
             var version = Assembly.GetEntryAssembly().GetName().Version.ToString();
             var dir = Path.Combine(root, version);
             Directory.CreateDirectory(dir);
-            for (var i = 1; i <= 12; i++)
+            // Twelve old daily logs across a month's end, so name order is not date order.
+            var days = Enumerable.Range(0, 12).Select(i => new DateTime(2020, 1, 25).AddDays(i)).ToList();
+            foreach (var day in days)
             {
-                File.WriteAllText(Path.Combine(dir, $"Log_0_{i:00}.log"), "old");
+                var old = Path.Combine(dir, $"Log_{version}__{day:dd_MM_yy}.log");
+                File.WriteAllText(old, "old");
+                File.SetLastWriteTimeUtc(old, day);
             }
             try
             {
@@ -112,23 +117,39 @@ namespace DormeLor.Tests
                 using (var manager = new LogManager(new TestSettings { TypeLogger = TypeLogger.File, IsEnabled = true, LogDirectory = root }))
                 {
                     var logger = manager.CreateLogger();
+                    // A manager that is dropped without Dispose leaves the shared logger working.
+                    DropManager();
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
                     logger.Error("file line {0}", 1);
                     logger.FatalError(new InvalidOperationException("fatal boom") { Source = "TestSource" });
                     WaitFor(() => File.Exists(log) && Read(log).Contains("file line 1")
-                        && !File.Exists(Path.Combine(dir, "Log_0_02.log")));
+                        && Directory.GetFiles(dir, "Log_*_20.log").Length == 10);
+                    // Dispose writes what was logged just before it.
+                    for (var i = 2; i <= 1000; i++)
+                    {
+                        logger.Error("file line {0}", i);
+                    }
                 }
 
                 Assert.Contains("START LOGGING", Read(log));
                 Assert.Matches(@"\d\d:\d\d:\d\d\.\d{3} ERROR \[\d+\]\(HLogTests\.FileLoggerWritesDailyLogFatalErrorFilesAndKeepsTenLogs\) - file line 1", Read(log));
+                Assert.Contains("file line 1000", Read(log));
                 var fatal = Assert.Single(Directory.GetFiles(dir, "FE_*.log"));
                 Assert.StartsWith("TestSource - fatal boom", File.ReadAllText(fatal));
-                var kept = Directory.GetFiles(dir, "Log_0_*.log").Select(Path.GetFileName).OrderBy(s => s);
-                Assert.Equal(Enumerable.Range(3, 10).Select(i => $"Log_0_{i:00}.log"), kept);
+                var kept = Directory.GetFiles(dir, "Log_*_20.log").Select(Path.GetFileName).OrderBy(s => s);
+                Assert.Equal(days.Skip(2).Select(d => $"Log_{version}__{d:dd_MM_yy}.log").OrderBy(s => s), kept);
             }
             finally
             {
                 Directory.Delete(root, true);
             }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void DropManager()
+        {
+            new LogManager(new TestSettings { TypeLogger = TypeLogger.File, IsEnabled = true });
         }
 
         private static string Read(string path)
