@@ -37,7 +37,7 @@ namespace HLog
 
         public void WriteLine(string line)
         {
-            WriteEntity(new LogStingEntity(line));
+            WriteEntity(new LogStringEntity(line));
         }
 
         protected virtual void WriteLog(LogLevel logLevel)

@@ -16,7 +16,7 @@ namespace HLog
         /// <summary>
         /// At most this many log files survive pruning.
         /// </summary>
-        readonly int maxCountLogFilse = 10;
+        readonly int maxCountLogFiles = 10;
         readonly Encoding encoding = Encoding.UTF8;
         StreamWriter writer;
         readonly string appVersion;
@@ -62,11 +62,11 @@ namespace HLog
                 // The pattern matches only daily logs, so FE_ fatal-error files are never pruned.
                 var files = Directory.GetFiles(logDirectory, "Log_*.log");
 
-                if (files.Length > maxCountLogFilse)
+                if (files.Length > maxCountLogFiles)
                 {
                     // Pruning runs on the thread pool, and Open does not wait for it. Today's file
                     // is not yet counted.
-                    DeliteFile(files);
+                    DeleteFiles(files);
                 }
 
                 var fileName = Path.Combine(logDirectory, $"Log_{appVersion}__{DateTime.UtcNow:dd_MM_yy}.log");
@@ -98,14 +98,14 @@ namespace HLog
             }
         }
 
-        private void DeliteFile(string[] files)
+        private void DeleteFiles(string[] files)
         {
             ThreadPool.QueueUserWorkItem(obj => {
 
-                // Files past the first maxCountLogFilse, newest written first, are deleted. Names
+                // Files past the first maxCountLogFiles, newest written first, are deleted. Names
                 // start with the day of the month, so they don't sort by date. Errors on single
                 // files are ignored.
-                foreach (var file in files.OrderByDescending(File.GetLastWriteTimeUtc).Skip(maxCountLogFilse))
+                foreach (var file in files.OrderByDescending(File.GetLastWriteTimeUtc).Skip(maxCountLogFiles))
                 {
                     try
                     {

@@ -108,9 +108,9 @@ namespace DormeLor.View
         /// </summary>
         private void ValvavanWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            var dtps = HW.GetWindowPosition(ActualWidth, ActualHeight);
-            Left = dtps.X;
-            Top = dtps.Y;
+            var position = HW.GetWindowPosition(ActualWidth, ActualHeight);
+            Left = position.X;
+            Top = position.Y;
         }
     }
 }

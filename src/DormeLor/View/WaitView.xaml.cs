@@ -29,9 +29,9 @@ namespace DormeLor.View
         /// </summary>
         private void ValvavanWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            var dtps = Utils.WindowHelper.GetWindowPosition(ActualWidth, ActualHeight);
-            Left = dtps.X;
-            Top = dtps.Y;
+            var position = Utils.WindowHelper.GetWindowPosition(ActualWidth, ActualHeight);
+            Left = position.X;
+            Top = position.Y;
         }
     }
 }

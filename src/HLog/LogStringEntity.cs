@@ -3,11 +3,11 @@ namespace HLog
     /// <summary>
     /// Passes an already built line through unchanged, with no prefix.
     /// </summary>
-    internal class LogStingEntity : ILogEntity
+    internal class LogStringEntity : ILogEntity
     {
         private readonly string line;
 
-        public LogStingEntity(string line)
+        public LogStringEntity(string line)
         {
             this.line = line;
         }
