@@ -42,31 +42,26 @@ namespace HLog
 
         protected virtual void WriteLog(LogLevel logLevel)
         {
-            var isNeedFileInfo = false;
             // Frame 2 skips this method and its direct caller. Passing false omits file and line
             // info.
             WriteEntity(new LogEntity(logLevel, DateTime.UtcNow, Thread.CurrentThread,
-                                      new StackFrame(2, isNeedFileInfo)));
+                                      new StackFrame(2, false)));
         }
 
         protected virtual void WriteLog(LogLevel logLevel, object obj)
         {
-            var isNeedFileInfo = false;
             WriteEntity(new LogObjEntity(logLevel, DateTime.UtcNow, Thread.CurrentThread,
-                                      new StackFrame(2, isNeedFileInfo), obj));
+                                      new StackFrame(2, false), obj));
         }
 
         protected virtual void WriteLog(LogLevel logLevel, Exception exception, string format, params object[] args)
         {
-            var isNeedFileInfo = false;
-            WriteEntity(new LogFormatEntity(logLevel, DateTime.UtcNow, Thread.CurrentThread, new StackFrame(2, isNeedFileInfo), exception, format, args));
+            WriteEntity(new LogFormatEntity(logLevel, DateTime.UtcNow, Thread.CurrentThread, new StackFrame(2, false), exception, format, args));
         }
 
         protected virtual void WriteLog<T>(LogLevel logLevel, Exception exception, IEnumerable<T> collection, Func<T, string> toString, string message)
         {
-
-            var isNeedFileInfo = false;
-            WriteEntity(new LogCollectionEntity<T>(logLevel, DateTime.UtcNow, Thread.CurrentThread, new StackFrame(2, isNeedFileInfo), exception, collection, toString, message));
+            WriteEntity(new LogCollectionEntity<T>(logLevel, DateTime.UtcNow, Thread.CurrentThread, new StackFrame(2, false), exception, collection, toString, message));
         }
 
         protected void WriteEntity(ILogEntity logEntity)

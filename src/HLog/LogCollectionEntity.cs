@@ -42,7 +42,7 @@ namespace HLog
             return new StringBuilder(base.GetDescription())
                 .Append(" ")
                 .Append('[')
-                .Append(string.Join(", ", new[] { text }))
+                .Append(text)
                 .Append(']')
                 .Append('.')
                 .ToString();
@@ -75,8 +75,7 @@ namespace HLog
             var time = dateTime.ToString("HH:mm:ss.fff");
             string level = null;
             // stackFrame must not be null, and its method must have a declaring type.
-            var method = GetMethodContextName(stackFrame.GetMethod()) ?? "";
-            string context = method;
+            var context = GetMethodContextName(stackFrame.GetMethod()) ?? "";
             // LogLevel.None, which the Print methods use, leaves out the level column.
             if (logLevel != LogLevel.None)
             {
@@ -91,18 +90,18 @@ namespace HLog
         /// For an async method the frame points at a generated state machine, so the method that
         /// declares it is looked up to report a readable name.
         /// </summary>
-        private string GetMethodContextName(System.Reflection.MethodBase method)
+        private string GetMethodContextName(MethodBase method)
         {
             if (method.DeclaringType.GetInterfaces().Any(i => i == typeof(IAsyncStateMachine)))
             {
                 var generatedType = method.DeclaringType;
                 // Single throws unless exactly one method in the outer type has an
                 // AsyncStateMachineAttribute that points at this state machine type.
-                var original = generatedType.DeclaringType.GetMethods(System.Reflection.BindingFlags.Static
-                    | System.Reflection.BindingFlags.Public
-                    | System.Reflection.BindingFlags.NonPublic
-                    | System.Reflection.BindingFlags.Instance
-                    | System.Reflection.BindingFlags.DeclaredOnly)
+                var original = generatedType.DeclaringType.GetMethods(BindingFlags.Static
+                    | BindingFlags.Public
+                    | BindingFlags.NonPublic
+                    | BindingFlags.Instance
+                    | BindingFlags.DeclaredOnly)
                     .Single(m => m.GetCustomAttribute<AsyncStateMachineAttribute>()?.StateMachineType == generatedType);
                 return original.DeclaringType.Name + "." + original.Name;
             }

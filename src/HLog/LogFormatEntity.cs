@@ -23,8 +23,7 @@ namespace HLog
                 {
                     return "NULL";
                 }
-                IFormattable formattable;
-                if ((formattable = (arg as IFormattable)) != null)
+                if (arg is IFormattable formattable)
                 {
                     // Formattable values still get their format string, so "{0:F2}" with 1.5 gives
                     // "1.50".

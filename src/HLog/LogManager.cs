@@ -121,7 +121,7 @@ namespace HLog
                 if (fileLogger == null)
                 {
                     string version = Assembly.GetEntryAssembly().GetName().Version.ToString();
-                    return fileLogger = new Logger(new FileLog($"{System.IO.Path.Combine(directory, version)}"));
+                    return fileLogger = new Logger(new FileLog(System.IO.Path.Combine(directory, version)));
                 }
             }
             catch (Exception)

@@ -29,7 +29,7 @@ namespace DormeLor.View
         /// </summary>
         private void ValvavanWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            var position = Utils.WindowHelper.GetWindowPosition(ActualWidth, ActualHeight);
+            var position = WindowHelper.GetWindowPosition(ActualWidth, ActualHeight);
             Left = position.X;
             Top = position.Y;
         }
