@@ -1,4 +1,5 @@
 using MahApps.Metro.Controls;
+using System.Net;
 using System.Windows;
 using System.Windows.Input;
 
@@ -21,7 +22,7 @@ namespace DormeLor.View
         private void NumberValidationTextBox(object sender, TextCompositionEventArgs e)
         {
             int.TryParse(TextAfterInput((System.Windows.Controls.TextBox)sender, e.Text), out int res);
-            e.Handled = res <= 0 || res > 65535;
+            e.Handled = res <= 0 || res > IPEndPoint.MaxPort;
         }
 
         /// <summary>
@@ -38,7 +39,7 @@ namespace DormeLor.View
                     string text = TextAfterInput(textBox, Clipboard.GetText(TextDataFormat.Text));
 
                     int.TryParse(text, out int res);
-                    e.Handled = res <= 0 || res > 65535;
+                    e.Handled = res <= 0 || res > IPEndPoint.MaxPort;
                 }
             }
         }
